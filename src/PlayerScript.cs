@@ -51,6 +51,10 @@ public class PlayerScript : MonoBehaviour
             Vector2 temp = new Vector2(movement.x,-movement.y);
             characterRenderer.SetDirections(temp);
         }
+        else
+        {
+            characterRenderer.SetDirections(Vector2.zero);
+        }
 
         //For Interactions
         ToggleInteractMenu(inComputerRange);

@@ -26,7 +26,7 @@ public class PlayerScriptTests
 
         scene.Type("e right");
         var position = scene.body.position;
-        Assert.Contains("PlayerWalkingRight", scene.Type("left"));
+        Assert.Contains("PlayerIdleRight", scene.Type("left"));
         Assert.Equal(position, scene.body.position);
     }
 
