@@ -48,8 +48,7 @@ public class PlayerScript : MonoBehaviour
 
             // The y axis is negated so that pressing down yields (0,1), which maps to index 0
             // ("Front"), and pressing up maps to index 2 ("Back").
-            Vector2 temp = new Vector2(movement.x,-movement.y);
-            characterRenderer.SetDirections(temp);
+            characterRenderer.SetDirections(new Vector2(movement.x,-movement.y));
         }
         else
         {
